@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class trafficCar : MonoBehaviour {
+
+	public float speed;
+}
