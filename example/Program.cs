@@ -1,5 +1,6 @@
 // The example start, in the engine's place: builds the scene as the editor would and runs its frames.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -71,14 +72,10 @@ public static class Scene {
 
 	// Runs frames for some seconds and gives each speed that the bike passes through.
 	public static string Track (playerBIKEControl bike, float seconds) {
-		var speeds = "" + bike.carSpeed;
-		for (int n = (int)Math.Round(seconds / Time.deltaTime); n > 0; n--) {
-			var speed = bike.carSpeed;
+		var speeds = new List<float> { bike.carSpeed };
+		for (float end = Time.time + seconds; Time.time < end; speeds.Add(bike.carSpeed))
 			Frame();
-			if (bike.carSpeed != speed)
-				speeds += " " + bike.carSpeed;
-		}
-		return speeds;
+		return string.Join(" ", speeds.Distinct());
 	}
 
 	public static GameObject[] Clones (string name) => objects.Where(o => o.name == name + "(Clone)").ToArray();
