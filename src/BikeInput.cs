@@ -69,7 +69,7 @@ public class BikeInput : MonoBehaviour {
 	}
 	
 	void Update(){
-		_bikescript = GameObject.FindGameObjectWithTag("Player").GetComponent<playerBIKEControl>();
+		_bikescript = GameObject.FindGameObjectWithTag("Player")?.GetComponent<playerBIKEControl>();
 		
 		if(_bikescript != null){
 			// Race restarts itself, so it must be started only once or parallel loops would stack

@@ -73,9 +73,8 @@ public class DamageManager  : MonoBehaviour  {
 			foreach(GameObject sp_SoldierEnemy in SoldierEnemy ){
 			         if( sp_SoldierEnemy != null ){
 					    sp_SoldierEnemy.SendMessage("RagDollReplace",SendMessageOptions.DontRequireReceiver);}else{
-					       // A null entry ends Dead here, which skips the later soldiers, the
-					       // crash physics, the effect and OnDead.
-					       return;
+					       // An unassigned entry is skipped.
+					       continue;
 					  }
 			}
 			   
@@ -123,7 +122,7 @@ public class DamageManager  : MonoBehaviour  {
 
  void ExplosionMethod(){
 
-			if(Effect ){
+			if(FireObject ){
 			Instantiate(FireObject, transform.position, transform.rotation);
 
 			}

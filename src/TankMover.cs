@@ -10,7 +10,7 @@ public class TankMover  : MonoBehaviour  {
 	// Use this for initialization
 	void  Start (){
 		// The weapon may be on this object or on any of its children.
-		weapon = transform.GetComponentInChildren(typeof(WeaponController)).GetComponent<WeaponController>();
+		weapon = transform.GetComponentInChildren(typeof(WeaponController))?.GetComponent<WeaponController>();
 	
 		
 	}

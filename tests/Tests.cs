@@ -62,6 +62,7 @@ public class Tests {
 	[Fact]
 	public void EnemyDiesPastItsHPAndBurnsBeforeItGoes () {
 		var car = Enemy();
+		car.SoldierEnemy = new GameObject[1];
 		var body = car.GetComponent<Rigidbody>();
 		Frame();
 		car.ApplyDamage(60);
@@ -113,6 +114,8 @@ public class Tests {
 		player.ApplyDamage(400);
 		Assert.Equal((true, true, 0f), (GamePlayController.isGameEnded, player._GameController.GameEndMenu.activeSelf, bike.carSpeed));
 		Run(0.5f);
+		input.CarEnginSound.volume = 1;
+		Frame();
 		Assert.Equal((false, 0f), ((bool)bike, input.CarEnginSound.volume));
 		player.ApplyDamage(100);
 		Assert.Equal(-25, player.HP);
