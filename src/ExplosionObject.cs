@@ -34,7 +34,7 @@ public class ExplosionObject : MonoBehaviour {
 				Vector3 distancia = new Vector3(Random.Range(-10, 10), Random.Range(-10, 20), Random.Range(-10, 10))/10;
 				
 				//Create object
-				GameObject obj = (GameObject)Instantiate(Prefab,  transform.position + distancia,Random.rotation);
+				GameObject obj = Instantiate(Prefab,  transform.position + distancia,Random.rotation);
 				
 				//Destroy object after its lifetime.
 				Destroy(obj, LifeTimeObject);
