@@ -81,7 +81,7 @@ public class Tests {
 		var explosion = Explosion(Make("Explosion"));
 		Frame();
 		Assert.Equal(5, Clones("Debris").Length);
-		Assert.All(Clones("Debris"), p => Assert.True(p.transform.localScale.x < 20 && p.GetComponent<Rigidbody>().force.y != 0));
+		Assert.All(Clones("Debris"), p => Assert.True(p.transform.localScale.x < explosion.Scale && p.GetComponent<Rigidbody>().force.y != 0));
 		Run(explosion.LifeTimeObject);
 		Assert.Empty(Clones("Debris"));
 		explosion = Explosion(Make("Explosion"));
